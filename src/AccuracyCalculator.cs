@@ -120,7 +120,7 @@ public class AccuracyCalculator {
 		// A miss on the same side as the hoop's x goes 0.3 further out, so it lands clear of the
 		// hoop.
 		if (xDir * hoops[player].x > 0) {
-			xMissRand += MISS_X_EXTRA * xDir;
+			xMissRand += MISS_X_EXTRA;
 		}
 		
 		Vector3 missRandomness = new Vector3(xMissRand * xDir, 0, zMissRand * zDir);

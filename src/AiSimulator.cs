@@ -92,9 +92,9 @@ class AiSimulator {
 	public void resetTimeSinceReady()
 	{
 		timeSinceReady=0;
-		// adaptionTime is added twice: with times {2,4} and adaptionTime 0.1 the delay falls in
-		// 2.2 to 4.1 s.
-		nextThrowTime = Random.Range(aiThrowTimes[0]+adaptionTime,aiThrowTimes[1])+adaptionTime;
+		// adaptionTime moves the whole range: with times {2,4} and adaptionTime 0.1 the delay falls
+		// in 2.1 to 4.1 s.
+		nextThrowTime = Random.Range(aiThrowTimes[0],aiThrowTimes[1])+adaptionTime;
 
 		if(earlyClick)
 		{

@@ -87,15 +87,15 @@ public class Controller_Script : MonoBehaviour {
 		// aggAi stays -1 unless an AI opponent is chosen. It then holds the AI level 0 to 2, and
 		// the icon prefab index is one higher (1 to 3), which leaves index 0 for a second player.
 		int aggAi = -1;
-		if (Settings.againstMode == Settings.AgainstMode.AGAINSTKID) {
+		if (Settings.againstMode == Settings.AgainstMode.AI_EASY) {
 			aggAi = 0;
 			CreateOpponentIcon(aggAi + 1);
 		}
-		if (Settings.againstMode == Settings.AgainstMode.AGAINSTTEEN) {
+		if (Settings.againstMode == Settings.AgainstMode.AI_NORMAL) {
 			aggAi = 1;
 			CreateOpponentIcon(aggAi + 1);
 		}
-		if (Settings.againstMode == Settings.AgainstMode.AGAINSTPRO) {
+		if (Settings.againstMode == Settings.AgainstMode.AI_HARD) {
 			aggAi = 2;
 			CreateOpponentIcon(aggAi + 1);
 		}
@@ -114,7 +114,7 @@ public class Controller_Script : MonoBehaviour {
 		else if (Settings.gameMode == Settings.GameMode.KIDS){
 			simulator = new KidsGameMode(players, kidsGuiObjects);
 		}
-		else if (Settings.gameMode == Settings.GameMode.TEEN) {
+		else if (Settings.gameMode == Settings.GameMode.TEENS) {
 			simulator = new TeenGameMode(players, teenGuiObjects);
 		}
 		else if (Settings.gameMode == Settings.GameMode.PINBALL) {
@@ -144,6 +144,7 @@ public class Controller_Script : MonoBehaviour {
 		}
 
 		Analytics.LogGameStarted();
+		TutorialImageScript.instance.DisplayTutorialOnce((int)Settings.gameMode);
 	}
 	
 	/**
@@ -351,9 +352,10 @@ public class Controller_Script : MonoBehaviour {
 	 * Set the time
 	 */
 	private void DrawTime() {
-		// Minutes round down and seconds round up: 125.3 seconds shows 2:06.
-		int gameMinutes = Mathf.FloorToInt(gameTimeSeconds / 60);
-		int gameSeconds = Mathf.CeilToInt(gameTimeSeconds % 60);
+		// The time is rounded up once, then split: 125.3 seconds shows 2:06 and 239.98 shows 4:00.
+		int roundedSeconds = Mathf.CeilToInt(gameTimeSeconds);
+		int gameMinutes = roundedSeconds / 60;
+		int gameSeconds = roundedSeconds % 60;
 		string text = "" + gameMinutes + ":";
 		if (gameSeconds < 10) {
 			text += "0";
@@ -423,6 +425,7 @@ public class Controller_Script : MonoBehaviour {
 	}
 	
 	private void RateUs() {
+		Application.OpenURL("market://details?id=" + Application.bundleIdentifier);
 	}
 	
 }

@@ -8,6 +8,20 @@ public abstract class GameModeSimulator {
 
 	private const string slotTagName = "SlotLine";
 	protected GameObject[] guiObjects;
+	protected int players;
+
+	/**
+	 * players is 1 (solo or against the AI) or 2 (PvP); guiObjects[i] is player i's throw
+	 * button. The buttons of the human players show and the others are hidden.
+	 */
+	protected GameModeSimulator(int players, GameObject[] guiObjects) {
+		this.players = players;
+		this.guiObjects = guiObjects;
+		for (int i = 0; i < guiObjects.Length; i++) {
+			guiObjects[i].SetActive(i < players);
+		}
+	}
+
 	/**
 	 * Each ready slot has a hit chance. It should be given at some point when ready
 	 * is called. So: playerThatStoodThere.getThrowAccuracy(theslotTheyStoodAt).
@@ -16,7 +30,9 @@ public abstract class GameModeSimulator {
 	/*
 	 * Decides whether the click makes the player standing at the slot throw.
 	 */
-	public abstract bool getDoesThrow(int player, GameObject slot, Clickable click);
+	public virtual bool getDoesThrow(int player, GameObject slot, Clickable click) {
+		return player < players && click.gameObject == guiObjects[player];
+	}
 	
 	public virtual void update() {
 		

@@ -39,6 +39,7 @@ public class OpeningMenu : MenuHandler {
     // Update is called once per frame
     void Update() {
         if (Input.GetKeyDown(KeyCode.Escape)) {
+            Analytics.SessionEnded();
             Application.Quit();
         }
         guiHandler.HandleClickEvents();
@@ -46,6 +47,7 @@ public class OpeningMenu : MenuHandler {
 
     public override void ClickButton(MenuActionButtonScript button) {
         if (button.actionId == OpeningMenu.ACTION_ID_EXIT) {
+            Analytics.SessionEnded();
             Application.Quit();
         }
 
