@@ -222,7 +222,7 @@ public class Controller_Script : MonoBehaviour {
 			guiHandler.HandleClickEvents();
 		}
 
-		if (Input.GetKeyDown(KeyCode.E)) {
+		if (Input.GetKeyDown(KeyCode.E) && !gameOver) {
 			GameOver();
 		}
 	}

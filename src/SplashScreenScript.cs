@@ -21,6 +21,7 @@ public class SplashScreenScript : MonoBehaviour {
             NextSplash();
         }
         else {
+            enabled = false;
             StartCoroutine(TurnOffSplash());
         }
     }
@@ -32,6 +33,7 @@ public class SplashScreenScript : MonoBehaviour {
         realTimeToSwitch = Time.realtimeSinceStartup + displayTime;
         // Past the last image the splash ends; before that, the previous image is hidden.
         if (currentlyDisplayedSplash == splashObjects.Length) {
+            enabled = false;
             StartCoroutine(TurnOffSplash());
             return;
         }
@@ -45,7 +47,7 @@ public class SplashScreenScript : MonoBehaviour {
         if (Time.realtimeSinceStartup > realTimeToSwitch) {
             NextSplash();
         }
-        if (Input.GetMouseButtonDown(0)) {
+        else if (Input.GetMouseButtonDown(0)) {
             NextSplash();
         }
     }

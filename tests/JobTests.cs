@@ -27,6 +27,8 @@ public class JobTests {
 		Assert.Contains("Play", shows[4]);
 		Assert.DoesNotContain("Splash", shows[4]);
 		Assert.Matches("session end\nquit\n$", output);
+		// A click on the frame after the last splash timed out leaves the buttons up.
+		Assert.Contains("Play", GameRun.Shows(GameRun.Play("wait 6.02", "click Splash 2", "show"))[0]);
 	}
 
 	[Fact]
