@@ -21,7 +21,6 @@ public class SplashScreenScript : MonoBehaviour {
             NextSplash();
         }
         else {
-            enabled = false;
             StartCoroutine(TurnOffSplash());
         }
     }
@@ -33,7 +32,6 @@ public class SplashScreenScript : MonoBehaviour {
         realTimeToSwitch = Time.realtimeSinceStartup + displayTime;
         // Past the last image the splash ends; before that, the previous image is hidden.
         if (currentlyDisplayedSplash == splashObjects.Length) {
-            enabled = false;
             StartCoroutine(TurnOffSplash());
             return;
         }
@@ -53,9 +51,11 @@ public class SplashScreenScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Waits one frame before bringing up the buttons and turning off the splash camera.
+    /// Stops the stepping at once, then waits one frame before bringing up the buttons and turning
+    /// off the splash camera.
     /// </summary>
     IEnumerator TurnOffSplash() {
+        enabled = false;
         yield return null;
         buttons.SetActive(true);
         splashCamera.SetActive(false);
