@@ -76,8 +76,8 @@ public class AccuracyCalculator {
 		bool hitTest = Random.Range(0.0f, 1.0f) <= hitChance;
 		
 		//Can modify for difficulty level
-		hitTest = hitTest | false;
-		hitTest = hitTest & true;
+		hitTest = hitTest | TEST_HITS;
+		hitTest = hitTest & !TEST_MISS;
 		
 		Vector3 targetDestination = hoops[player];
 
