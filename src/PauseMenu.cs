@@ -71,7 +71,7 @@ public class PauseMenu : MenuHandler {
         if (button.property == Settings.PROPERTY_SOUND) {
             // The stored choice value becomes the listener volume, so values 0 and 1 mean silent
             // and full.
-            AudioListener.volume = (float)Settings.getProperty(Settings.PROPERTY_SOUND);
+            AudioListener.volume = Settings.getProperty(Settings.PROPERTY_SOUND);
         }
     }
 

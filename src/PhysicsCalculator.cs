@@ -12,11 +12,10 @@ internal class PhysicsCalculator {
         diffDirection.y = 0;
         float diffHeight = diff.y;
         float diffDistance = diffDirection.magnitude;
-        float timeToHoop = timeToTarget;
         // vy = dy/t + g·t/2; e.g. dy = 1, t = 1, g = 9.81 gives 1 + 4.905 = 5.905. t must not be
         // 0.
-        float ySpeed = diffHeight / timeToHoop + 0.5f * Physics.gravity.magnitude * timeToHoop;
-        float xSpeed = diffDistance / timeToHoop;
+        float ySpeed = diffHeight / timeToTarget + 0.5f * Physics.gravity.magnitude * timeToTarget;
+        float xSpeed = diffDistance / timeToTarget;
 
         // When origin and target share x and z, the normalised direction is zero and only the
         // vertical speed is left.
