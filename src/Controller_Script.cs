@@ -84,22 +84,22 @@ public class Controller_Script : MonoBehaviour {
 
 		AudioListener.volume = Settings.getProperty(Settings.PROPERTY_SOUND);
 
-		// aggAi stays -1 unless an AI opponent is chosen. It then holds the AI level 0 to 2, and
+		// aiLevel stays -1 unless an AI opponent is chosen. It then holds the AI level 0 to 2, and
 		// the icon prefab index is one higher (1 to 3), which leaves index 0 for a second player.
-		int aggAi = -1;
+		int aiLevel = -1;
 		if (Settings.againstMode == Settings.AgainstMode.AI_EASY) {
-			aggAi = 0;
-			CreateOpponentIcon(aggAi + 1);
+			aiLevel = 0;
+			CreateOpponentIcon(aiLevel + 1);
 		}
 		if (Settings.againstMode == Settings.AgainstMode.AI_NORMAL) {
-			aggAi = 1;
-			CreateOpponentIcon(aggAi + 1);
+			aiLevel = 1;
+			CreateOpponentIcon(aiLevel + 1);
 		}
 		if (Settings.againstMode == Settings.AgainstMode.AI_HARD) {
-			aggAi = 2;
-			CreateOpponentIcon(aggAi + 1);
+			aiLevel = 2;
+			CreateOpponentIcon(aiLevel + 1);
 		}
-		hasAi = aggAi >= 0;
+		hasAi = aiLevel >= 0;
 
 		int players = 1;
 		if (Settings.againstMode == Settings.AgainstMode.PVP) {
@@ -128,9 +128,9 @@ public class Controller_Script : MonoBehaviour {
 		// ai is created even without an AI opponent, using level 0, because Update and early
 		// clicks always call it.
 		if (!hasAi) {
-			aggAi = 0;
+			aiLevel = 0;
 		}
-			ai = new AiSimulator(aggAi, simulator);
+			ai = new AiSimulator(aiLevel, simulator);
 		
 		guiHandler = new GuiHandler();
 		guiHandler.RegisterClickHandler(new ClickHandler(guiCamera.camera));

@@ -69,11 +69,11 @@ public abstract class GameModeSimulator {
 	 * from 0 to 4, counted from the side of the given player.
 	 */
 	public static int getSlotDistance(int player, GameObject slot) {
-		string prefix = slot.tag;
+		string slotTag = slot.tag;
 		// Only the single character after "SlotLine" is read: "SlotLine1" gives 0, which player 0
 		// sees as distance 4. A tag shorter than nine characters, or without a digit there,
 		// throws.
-		int distance = (System.Convert.ToInt32(prefix.Substring(slotTagName.Length, 1)) - 1);
+		int distance = (System.Convert.ToInt32(slotTag.Substring(slotTagName.Length, 1)) - 1);
 		if (player == 0) {
 			distance = 4 - distance;
 		}

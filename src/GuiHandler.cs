@@ -22,8 +22,8 @@ public class GuiHandler {
 		return clickScreenPos;
 	}
 	
-	public Vector2 GetMouseScreenPosition(Vector2 touch) {
-		return touch;
+	public Vector2 GetMouseScreenPosition(Vector2 mousePosition) {
+		return mousePosition;
 	}
 	
 	public void HandleClickEvents() {

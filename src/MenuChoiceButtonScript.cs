@@ -10,8 +10,8 @@ public class MenuChoiceButtonScript : Clickable {
 	private MenuHandler menuHandler;
 
 	public void Start() {
-		GameObject tempObject = GameObject.FindGameObjectWithTag("Menu Handler");
-		menuHandler = tempObject.GetComponent<MenuHandler>();
+		GameObject menuHandlerGameObject = GameObject.FindGameObjectWithTag("Menu Handler");
+		menuHandler = menuHandlerGameObject.GetComponent<MenuHandler>();
 		
 		// With no saved value, the button shown by default writes its own value as the first
 		// setting; saved values decide which button is shown.

@@ -15,8 +15,8 @@ public class SplashScreenScript : MonoBehaviour {
 
     public void Start() {
         if (Settings.FirstLoad) {
-            foreach (GameObject temp in splashObjects) {
-                temp.SetActive(false);
+            foreach (GameObject splashObject in splashObjects) {
+                splashObject.SetActive(false);
             }
             NextSplash();
         }
